@@ -105,7 +105,7 @@ namespace Data
         }
         public void Msg(string msg, string tit, int type)
         {
-            MessageBox(Hwnd, tit, msg, type);
+            MessageBox(Hwnd, msg, tit, type);
         }
         /// <param name="type">操作类型</param>
         /// <param name="url">路径</param>
