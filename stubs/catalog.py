@@ -5,4 +5,6 @@ folder = sys.argv[2] if len(sys.argv) > 2 else os.path.join(os.path.dirname(__fi
 class Handler(http.server.SimpleHTTPRequestHandler):
     def translate_path(self, path):
         return os.path.join(folder, path.rsplit("/", 1)[-1])
+    def list_directory(self, path):
+        self.send_error(404)
 http.server.ThreadingHTTPServer(("127.0.0.1", int(sys.argv[1])), Handler).serve_forever()
