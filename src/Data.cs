@@ -26,13 +26,13 @@ namespace Data
         /**
          * 构造方法
          **/
-        public Data(WebBrowser one, WebBrowser two, WebBrowser three, WebBrowser four, string path,int hwnd)
+        public Data(WebBrowser tv, WebBrowser nt, WebBrowser lc, WebBrowser vv, string path,int hwnd)
         {
             Path = path;
-            TVlist = one;
-            NTlist = two;
-            LClist = three;
-            VVlist = four;
+            TVlist = tv;
+            NTlist = nt;
+            LClist = lc;
+            VVlist = vv;
             Hwnd = hwnd;
         }
         /// <summary>
