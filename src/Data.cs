@@ -22,7 +22,7 @@ namespace Data
         WebBrowser LClist = null;//其它地区
         WebBrowser VVlist = null;//视频列表
         string Path = null;//图片文件夹路径
-        XmlNodeList x = null;//存放具体的节点值
+        XmlNodeList nodes = null;//存放具体的节点值
         /**
          * 构造方法
          **/
@@ -88,15 +88,15 @@ namespace Data
          **/
         public string append(string node)
         {
-            x = xd.DocumentElement.GetElementsByTagName(node);
-            if (x.Count < 1) return "<div style=\"text-indent:1.5em;\">节点错误!!</div>";
+            nodes = xd.DocumentElement.GetElementsByTagName(node);
+            if (nodes.Count < 1) return "<div style=\"text-indent:1.5em;\">节点错误!!</div>";
             StringBuilder sb = new StringBuilder();
-            for (int a = 0; a < x.Count; a++)
+            for (int a = 0; a < nodes.Count; a++)
             {
-                sb.Append("<div><img /><h5>" + WebUtility.HtmlEncode(x[a].Attributes[0].InnerText) + "</h5><ul>");
-                for (int i = 0; i < x[a].ChildNodes.Count; i++)
+                sb.Append("<div><img /><h5>" + WebUtility.HtmlEncode(nodes[a].Attributes[0].InnerText) + "</h5><ul>");
+                for (int i = 0; i < nodes[a].ChildNodes.Count; i++)
                 {
-                    sb.Append("<li Url=\"" + WebUtility.HtmlEncode(x[a].ChildNodes[i].Attributes[1].InnerText) + "\" >" + WebUtility.HtmlEncode(x[a].ChildNodes[i].Attributes[0].InnerText) + "</li>");
+                    sb.Append("<li Url=\"" + WebUtility.HtmlEncode(nodes[a].ChildNodes[i].Attributes[1].InnerText) + "\" >" + WebUtility.HtmlEncode(nodes[a].ChildNodes[i].Attributes[0].InnerText) + "</li>");
                     Thread.Sleep(1);//线程停止执行一个单位/ms
                 }
                 sb.Append("</ul></div>");
