@@ -55,23 +55,23 @@ namespace Data
         /// <summary>
         /// 初始化绑定页面数据
         /// </summary>
-        /// <param name="Style">样式</param>
+        /// <param name="html">页面</param>
         /// <param name="type">绑定类型</param>
-        private void Initialization(string Style, int type)
+        private void Initialization(string html, int type)
         {
             switch (type)
             {
                 case 1:
-                    TVlist.DocumentText = Style;
+                    TVlist.DocumentText = html;
                     break;
                 case 2:
-                    NTlist.DocumentText = Style;
+                    NTlist.DocumentText = html;
                     break;
                 case 3:
-                    LClist.DocumentText = Style;
+                    LClist.DocumentText = html;
                     break;
                 case 4:
-                    VVlist.DocumentText = Style;
+                    VVlist.DocumentText = html;
                     break;
             }
         }
