@@ -17,8 +17,8 @@ namespace Data
         {
             TabControl tabs = new TabControl();
             tabs.Dock = DockStyle.Fill;
-            WebBrowser[] lists = new WebBrowser[4];
-            for (int i = 0; i < 4; i++)
+            WebBrowser[] lists = new WebBrowser[nodes.Length];
+            for (int i = 0; i < nodes.Length; i++)
             {
                 WebBrowser list = lists[i] = new WebBrowser();
                 list.Dock = DockStyle.Fill;
@@ -49,7 +49,7 @@ namespace Data
                     data.Msg("目录结构版本不符", "提示", 0);
                     return;
             }
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < nodes.Length; i++)
             {
                 data.DealWith(new[] { "ICON" }, new[] { nodes[i] + ".png" }, 1, style + data.append(nodes[i]), i + 1);
             }
